@@ -18,6 +18,8 @@ launch() {
 }
 rm -f "$tool"
 launch box && [ -n "$ok" ] && [ -z "$check" ]; result "failed start: a box that is not the instance check, exit 0"
+install -D stubs/CodeRocket.exe "$tool"
+launch && grep -q started out.txt; result "launch: the tool starts, no box"
 rm -f out.txt
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
