@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Builds the launcher, then runs the launcher's three jobs under Mono on an Xvfb display.
-cd "$(dirname "$0")" && dotnet build -v q src || exit 1
+# Builds the launcher and its stand-ins, then runs the launcher's three jobs under Mono on an Xvfb display.
+cd "$(dirname "$0")" && dotnet build -v q src && dotnet build -v q stubs/VSPackage || exit 1
 tool=/usr/share/Contoso_Tools/CodeRocket/CodeRocket.exe
 Xvfb :99 2>/dev/null & x=$!; trap 'kill $x' EXIT; export DISPLAY=:99; sleep 1
 pass=0 fail=0
@@ -20,6 +20,10 @@ rm -f "$tool"
 launch box && [ -n "$ok" ] && [ -z "$check" ]; result "failed start: a box that is not the instance check, exit 0"
 install -D stubs/CodeRocket.exe "$tool"
 launch && grep -q started out.txt; result "launch: the tool starts, no box"
+stubs/VSPackage/bin/Debug/net10.0/VSPackage & vs=$!
+for i in $(seq 50); do pgrep -x VSPackage > /dev/null && break; sleep 0.2; done
+launch box && [ -n "$check" ] && ! grep -q started out.txt; result "instance check: its box, nothing started"
+kill $vs
 rm -f out.txt
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
