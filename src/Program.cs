@@ -17,8 +17,8 @@ namespace ZALTADOR.CodeRocket.CodeRocketLauncher
         static void Main()
         {
             // The path has no fallback; it assumes the install lives under CommonApplicationData.
-            string progFiles = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            progFiles += "\\Contoso_Tools\\CodeRocket\\CodeRocket.exe";
+            string codeRocketPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            codeRocketPath += "\\Contoso_Tools\\CodeRocket\\CodeRocket.exe";
             try
             {
                 // Any process named VSPackage counts as a running instance, whatever its origin,
@@ -26,7 +26,7 @@ namespace ZALTADOR.CodeRocket.CodeRocketLauncher
                 // GetProcessesByName takes the name without the .exe extension.
                 if (Process.GetProcessesByName("VSPackage").Length == 0)
                 {
-                    Process.Start(progFiles);
+                    Process.Start(codeRocketPath);
                 }
                 else
                 {
@@ -37,7 +37,7 @@ namespace ZALTADOR.CodeRocket.CodeRocketLauncher
             {
                 // Also catches a missing CodeRocket.exe, so the user sees the full path that was
                 // tried.
-                System.Windows.Forms.MessageBox.Show("Unable to start CodeRocket at location \n" + progFiles + "\nbecause of the following exception: \n\n" + exception.ToString());
+                System.Windows.Forms.MessageBox.Show("Unable to start CodeRocket at location \n" + codeRocketPath + "\nbecause of the following exception: \n\n" + exception.ToString());
             }
         }
     }
